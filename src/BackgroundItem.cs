@@ -28,7 +28,7 @@ public class BackgroundItem : AbsItem
         switchMessage.Case<AbsItem,AbsShooterHit>(MessageType.Hitted,delegate(AbsItem item, AbsShooterHit hit) { 
 			SingletonScript<EffectsManager>.Instance.Effect(hit.point,hit.normal,effectType,5);
 			
-			SingletonScript<ShooterSoundManager>.Instance.PlayEffect(soundName,hit.point);
+			SingletonScript<SoundManager>.Instance.PlayEffect(soundName,hit.point);
         });
         base.Handle(source,switchMessage,messages);
     }

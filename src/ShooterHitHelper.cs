@@ -331,9 +331,7 @@ public class ShooterHitHelper
                     SkinnedMeshCollider skinnedMeshCollider = smcHandler.skinnedMeshColliders[i];
                     List<SkinnedMeshCollider.HitInfo> hitInfoList = new List<SkinnedMeshCollider.HitInfo>();
                     if(skinnedMeshCollider.RayCast(ray, ref hitInfoList)){
-                        // The region comes from the first hit in the list, while the stored hit is
-                        // the last one; these can differ when the ray crosses several triangles.
-                        string hitTag = skinnedMeshCollider.GetComponent<TextureMap>().FindRegionByTextureCoordinate(hitInfoList[0].uv);
+                        string hitTag = skinnedMeshCollider.GetComponent<TextureMap>().FindRegionByTextureCoordinate(hitInfoList[hitInfoList.Count - 1].uv);
                         tmpShooterHit = new ShooterSkinnedMeshHit(hitInfoList[hitInfoList.Count - 1],hitTag);
                         
                         result = true;

@@ -10,6 +10,6 @@ public class SoundPlayer : MonoBehaviour
 	/// </summary>
 	private void Start ()
 	{
-		SingletonScript<ShooterSoundManager>.Instance.PlayEffect(soundName,false);
+		SingletonScript<SoundManager>.Instance.PlayEffect(soundName,false);
 	}
 }

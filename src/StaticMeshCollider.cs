@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using Dev;
 
 /// <summary>
-/// Same ray-triangle test as SkinnedMeshCollider, but on the shared mesh's vertices. Those are in
-/// local space and are never transformed, so they match world rays only when the transform is the
-/// identity.
+/// Same ray-triangle test as SkinnedMeshCollider, but on the shared mesh's vertices, placed in the
+/// world by the object's localToWorldMatrix.
 /// </summary>
 public class StaticMeshCollider : MonoBehaviour 
 {	
@@ -75,9 +74,9 @@ public class StaticMeshCollider : MonoBehaviour
                 int a_index = subMeshs[i][j];
                 int b_index = subMeshs[i][j + 1];
                 int c_index = subMeshs[i][j + 2];
-                a = vertices[a_index];
-                b = vertices[b_index];
-                c = vertices[c_index];
+                a = transform.localToWorldMatrix.MultiplyPoint3x4(vertices[a_index]);
+                b = transform.localToWorldMatrix.MultiplyPoint3x4(vertices[b_index]);
+                c = transform.localToWorldMatrix.MultiplyPoint3x4(vertices[c_index]);
                 
 
                 e1 = b - a;
