@@ -94,5 +94,8 @@ public class HitTests : SceneTest
 		Assert.Equal("fx_hit1", sound.clip.name);
 		Assert.Equal(hit.point, sound.transform.position);
 		Assert.Contains("wall handled Hitted", hitted);
+
+		Engine.Frame(5);
+		Assert.Null(GameObject.Find("WFXM_BImpactSoftBodyHole(Clone)"));
 	}
 }
