@@ -89,7 +89,9 @@ public class HitTests : SceneTest
 		Assert.Contains("wall handled None", other);
 
 		string hitted = Output(() => item.Handle(item, ShooterMessageHelper.OnMessage(MessageType.Hitted, item, hit), item, hit));
-		Assert.Equal(hit.point, GameObject.Find("WFXM_BImpactSoftBodyHole(Clone)").transform.position);
+		Transform effect = GameObject.Find("WFXM_BImpactSoftBodyHole(Clone)").transform;
+		Assert.Equal(hit.point, effect.position);
+		Assert.Equal(hit.normal, effect.forward);
 		AudioSource sound = GameObject.Find("One shot audio").GetComponent<AudioSource>();
 		Assert.Equal("fx_hit1", sound.clip.name);
 		Assert.Equal(hit.point, sound.transform.position);

@@ -17,6 +17,9 @@ public class VideoAdsTests : SceneTest
 	{
 		int posted = 0;
 		EventManager.Instance.AddListener<ShooterVideoAds>(e => posted++);
+		scene.videoAds.VideoReady();
+		Assert.True(scene.videoAds.ready);
+		Assert.Equal(1, posted);
 
 		scene.videoAds.ShowVideo(ShooterVideoAds.TYPE_ENERGY);
 		scene.videoAds.Reward();
@@ -27,7 +30,7 @@ public class VideoAdsTests : SceneTest
 		Assert.Equal("+5", message.text);
 		Assert.Equal("UI/All0.power_02", message.icon);
 		Assert.Equal(1, scene.videoAds.GetCurrentCount(ShooterVideoAds.TYPE_ENERGY));
-		Assert.Equal(1, posted);
+		Assert.Equal(2, posted);
 
 		scene.videoAds.Reward();
 		Assert.Equal(5, Count(ShooterVideoAds.ID_ENERGY));
@@ -64,19 +67,14 @@ public class VideoAdsTests : SceneTest
 	[Fact]
 	public void RewardNearTheEnergyLimitLeavesTheEnergyScreenFirst()
 	{
-		ItemInfoLimit(3);
+		int limit = ShooterData.Instance.GetItemInfo(ShooterVideoAds.ID_ENERGY).count_limit;
+		ShooterData.Instance.UpdateItemInfo("Test", ShooterVideoAds.ID_ENERGY, limit - 3, false, false);
 		ui.Next("STATE_ENERGY", null);
 
 		scene.videoAds.Reward(ShooterVideoAds.TYPE_ENERGY);
 		scene.dialog.OnClose();
 
 		Assert.Equal(string.Empty, ui.currentStateName);
-	}
-
-	private void ItemInfoLimit(int below)
-	{
-		int limit = ShooterData.Instance.GetItemInfo(ShooterVideoAds.ID_ENERGY).count_limit;
-		ShooterData.Instance.UpdateItemInfo("Test", ShooterVideoAds.ID_ENERGY, limit - below, false, false);
 	}
 
 	[Fact]
