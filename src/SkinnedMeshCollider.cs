@@ -179,6 +179,10 @@ public class SkinnedMeshCollider : MonoBehaviour
                             continue;
                         }
                         t = Vector3.Dot(e2, qqq);
+                        if (t < 0)
+                        {
+                            continue;
+                        }
                         // After scaling, u and v are barycentric weights for b and c. For example
                         // u=0.2 and v=0.3 give a + 0.2(b-a) + 0.3(c-a).
                         float inv_det = 1.0f / f;

@@ -118,6 +118,10 @@ public class StaticMeshCollider : MonoBehaviour
                             continue;
                         }
                         t = Vector3.Dot(e2, qqq);
+                        if (t < 0)
+                        {
+                            continue;
+                        }
                         float inv_det = 1.0f / f;
                         t *= inv_det;
                         u *= inv_det;

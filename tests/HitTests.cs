@@ -34,6 +34,10 @@ public class HitTests : SceneTest
 		scene.bone.transform.position = new Vector3(0, 5, 5);
 
 		Assert.IsNotType<ShooterSkinnedMeshHit>(DemoScene.Shoot(0, 0.5f));
+
+		scene.bone.transform.position = new Vector3(0, 0, -2);
+
+		Assert.Same(scene.wall, DemoScene.Shoot(0, 0.5f).gameObject);
 	}
 
 	[Fact]
@@ -64,6 +68,10 @@ public class HitTests : SceneTest
 
 		Assert.Same(scene.armor, hit.gameObject);
 		Assert.Equal(new Vector3(3, 0.5f, 5), hit.point);
+
+		scene.armor.transform.position = new Vector3(3, 0, -2);
+
+		Assert.Same(scene.wall, DemoScene.Shoot(3, 0.5f).gameObject);
 	}
 
 	[Fact]
