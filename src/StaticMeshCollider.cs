@@ -111,13 +111,13 @@ public class StaticMeshCollider : MonoBehaviour
                         {
                             continue;
                         }
-                        Vector3 qqq = Vector3.Cross(s, e1);
-                        v = Vector3.Dot(d, qqq);
+                        Vector3 qvec = Vector3.Cross(s, e1);
+                        v = Vector3.Dot(d, qvec);
                         if (v < 0 || v + u > f)
                         {
                             continue;
                         }
-                        t = Vector3.Dot(e2, qqq);
+                        t = Vector3.Dot(e2, qvec);
                         if (t < 0)
                         {
                             continue;
