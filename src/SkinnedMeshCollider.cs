@@ -34,8 +34,8 @@ public class SkinnedMeshCollider : MonoBehaviour
     public bool ignoreBackFaces = true;
 
 	void Start() {
-		skinnedMeshRenderer = GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
-		collide = GetComponent(typeof(MeshCollider)) as MeshCollider;
+		skinnedMeshRenderer = GetComponent<SkinnedMeshRenderer>();
+		collide = GetComponent<MeshCollider>();
 		
 		InitMeshInfo();
 	}
@@ -119,7 +119,7 @@ public class SkinnedMeshCollider : MonoBehaviour
 		
 		int i,j;
 		Vector3 a,b,c,e1,e2,h,s,q;
-		float f,u,v,t,w;
+		float f,u,v,t;
 		
 		
 		Vector3 p  = ray.origin;

@@ -61,7 +61,7 @@ public class StaticMeshCollider : MonoBehaviour
 
 		int i,j;
 		Vector3 a,b,c,e1,e2,h,s,q;
-		float f,u,v,t,w;
+		float f,u,v,t;
 		
 		
 		Vector3 p  = ray.origin;

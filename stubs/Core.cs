@@ -108,7 +108,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 
 		internal Component CopyTo(GameObject go)
