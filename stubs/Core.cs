@@ -86,14 +86,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return components.Find(c => type.IsInstanceOfType(c));
-		}
-
 		public T GetComponent<T>() where T : class
 		{
-			return GetComponent(typeof(T)) as T;
+			return components.Find(c => c is T) as T;
 		}
 
 		public static GameObject Find(string name)
